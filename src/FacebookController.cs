@@ -1,0 +1,138 @@
+using AudienceNetwork;
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Must sit in the scene as a component; AdsController finds it with FindObjectOfType.
+/// </summary>
+public class FacebookController : MonoBehaviour {
+
+	private AudienceNetwork.InterstitialAd interstitialAd;
+	private RewardedVideoAd rewardedVideoB;
+
+ 	private bool isReadyInterstitialAdA;
+	private bool isReadyRewardedVideoB;
+
+	private bool getReward;
+	private Action finishPlayNewGameAD; 
+    private Action finishPlayMoreLifeAD;
+
+
+	
+	private void Awake() {
+        DontDestroyOnLoad(gameObject);
+    }
+
+	public void AddFinishPlayNewGameAD(Action method)
+    {
+        finishPlayNewGameAD = method;
+    }
+    private void AskFinishPlayNewGameAD()
+    {
+        if (finishPlayNewGameAD != null)
+        {
+            finishPlayNewGameAD();
+        }
+    }
+	/// <summary>
+	/// Close always runs one callback: more-life when the video completed, otherwise new-game, so
+	/// the game moves on either way.
+	/// </summary>
+	private void AskCloseMoreLifeAD()
+    {
+		if(getReward){
+			
+			if (finishPlayMoreLifeAD != null)
+			{
+				finishPlayMoreLifeAD();
+			}
+		}else{
+			if (finishPlayNewGameAD != null)
+			{
+				finishPlayNewGameAD();
+			}
+		}
+
+    }
+    public void AddFinishPlayMoreLifeAD(Action method)
+    {
+        finishPlayMoreLifeAD = method;
+    }
+    /// <summary>
+    /// Only records completion; the reward is paid out when the ad closes.
+    /// </summary>
+    private void AskFinishPlayMoreLifeAD()
+    {	
+			getReward = true;
+    }
+
+	public void Init()
+	{
+		//newgame
+        interstitialAd = new AudienceNetwork.InterstitialAd ("YOUR_INTERSTITIAL_PLACEMENT_ID");
+		interstitialAd.Register (this.gameObject);
+		interstitialAd.LoadAd ();
+        
+		
+		
+		isReadyInterstitialAdA = false;
+		// The ready flag starts false and becomes true only once the load handler set in
+		// AdsIsReadyNewGameAD runs.
+		interstitialAd.InterstitialAdDidClose += AskFinishPlayNewGameAD;
+		
+        rewardedVideoB = new RewardedVideoAd("YOUR_REWARDED_VIDEO_PLACEMENT_ID");
+		
+		rewardedVideoB.Register (this.gameObject);
+		rewardedVideoB.LoadAd ();
+
+		isReadyRewardedVideoB = false;
+		rewardedVideoB.RewardedVideoAdDidClose += AskCloseMoreLifeAD;
+		rewardedVideoB.RewardedVideoAdComplete += AskFinishPlayMoreLifeAD;
+
+		
+
+	}
+
+
+
+	/// <summary>
+	/// Installs the load handler on each call, so a load that finishes before the first call is
+	/// missed until the next load.
+	/// </summary>
+	public bool AdsIsReadyNewGameAD()
+    {
+		
+        interstitialAd.InterstitialAdDidLoad = () => {
+                    isReadyInterstitialAdA = true;
+					return ;
+        };
+		
+		return isReadyInterstitialAdA;
+    }
+	public void PlayNewGameAD()
+    {
+       
+        // Starts the next load at once and clears the flag until that load reports back.
+        interstitialAd.Show();
+		interstitialAd.LoadAd();
+		isReadyInterstitialAdA = false;
+    }
+	public bool AdsIsReadyMoreLifeAD()
+    {
+		// Clears the completion flag so only the next video's completion counts.
+		getReward = false;
+		rewardedVideoB.RewardedVideoAdDidLoad = () => {
+				isReadyRewardedVideoB = true;
+				return ;
+		};
+
+		return isReadyRewardedVideoB;
+    }
+	public void PlayMoreLifeAD()
+    {
+        rewardedVideoB.Show();
+		rewardedVideoB.LoadAd();
+		isReadyRewardedVideoB = false;
+    }
+	
+}
