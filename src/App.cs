@@ -32,14 +32,12 @@ public class App
         }
     }
 
-    /// <summary>
-    /// mIsInited is never set here, so OnAppInit runs on every call.
-    /// </summary>
     public void InitIfNeeded()
     {
         if (!mIsInited)
         {
             OnAppInit();
+            mIsInited = true;
         }
     }
 
@@ -47,5 +45,6 @@ public class App
     {
 
         THLog.EnabledLogLevel = THLog.LogLevel.DEBUG;
+        AdsController.Instance().Init();
     }
 }

@@ -71,18 +71,25 @@ public class FacebookController : MonoBehaviour {
 		//newgame
         interstitialAd = new AudienceNetwork.InterstitialAd ("YOUR_INTERSTITIAL_PLACEMENT_ID");
 		interstitialAd.Register (this.gameObject);
+        interstitialAd.InterstitialAdDidLoad = () => {
+                    isReadyInterstitialAdA = true;
+					return ;
+        };
 		interstitialAd.LoadAd ();
         
 		
 		
 		isReadyInterstitialAdA = false;
-		// The ready flag starts false and becomes true only once the load handler set in
-		// AdsIsReadyNewGameAD runs.
+		// The ready flag starts false and becomes true only once the load handler set above runs.
 		interstitialAd.InterstitialAdDidClose += AskFinishPlayNewGameAD;
 		
         rewardedVideoB = new RewardedVideoAd("YOUR_REWARDED_VIDEO_PLACEMENT_ID");
 		
 		rewardedVideoB.Register (this.gameObject);
+		rewardedVideoB.RewardedVideoAdDidLoad = () => {
+				isReadyRewardedVideoB = true;
+				return ;
+		};
 		rewardedVideoB.LoadAd ();
 
 		isReadyRewardedVideoB = false;
@@ -96,17 +103,10 @@ public class FacebookController : MonoBehaviour {
 
 
 	/// <summary>
-	/// Installs the load handler on each call, so a load that finishes before the first call is
-	/// missed until the next load.
+	/// Ready once the load handler set in Init has run for the last load.
 	/// </summary>
 	public bool AdsIsReadyNewGameAD()
     {
-		
-        interstitialAd.InterstitialAdDidLoad = () => {
-                    isReadyInterstitialAdA = true;
-					return ;
-        };
-		
 		return isReadyInterstitialAdA;
     }
 	public void PlayNewGameAD()
@@ -121,11 +121,6 @@ public class FacebookController : MonoBehaviour {
     {
 		// Clears the completion flag so only the next video's completion counts.
 		getReward = false;
-		rewardedVideoB.RewardedVideoAdDidLoad = () => {
-				isReadyRewardedVideoB = true;
-				return ;
-		};
-
 		return isReadyRewardedVideoB;
     }
 	public void PlayMoreLifeAD()

@@ -92,12 +92,12 @@ public class TestMode : MonoBehaviour {
             clickButtonTime = Time.time;
             clickButtonNum++;
         } else {
-            // A tap more than 1 s after the first one resets the count to 0 instead of starting a
-            // new run, so that tap itself is not counted.
+            // A tap more than 1 s after the run's first tap starts a new run.
             if ((Time.time - clickButtonTime) <= 1) {
                 clickButtonNum++;
             } else {
-                clickButtonNum = 0;
+                clickButtonTime = Time.time;
+                clickButtonNum = 1;
             }
         }
         // 如果点击了三次，且1秒内
