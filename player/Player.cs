@@ -83,8 +83,8 @@ public static class Player {
     }
 
     /// <summary>
-    /// Plays one command; false once the app is closed. A command or path that can't be used gets
-    /// a one-line error.
+    /// Plays one command; false once the app is closed. A command or path that can't be used, or a
+    /// script that fails on it, gets a one-line error, as Unity logs it and goes on.
     /// </summary>
     public static bool Run(string line) {
         string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -143,7 +143,7 @@ public static class Player {
                 default:
                     throw new ArgumentException("unknown command");
             }
-        } catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException) {
+        } catch (Exception e) {
             Console.WriteLine("Can't play \"" + line + "\": " + e.Message);
         }
         return true;
