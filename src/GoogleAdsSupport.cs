@@ -118,7 +118,8 @@ public class GoogleAdsSupport
 	}
     private void HandleShowResultInterstitialAd (object sends, EventArgs args)
 	{
-        
+        // The closed ad has been replaced by the next one, so it is released here.
+        ((InterstitialAd)sends).Destroy();
         if (finishPlayNewGameAD != null)
         {
             finishPlayNewGameAD();

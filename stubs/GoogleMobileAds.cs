@@ -67,6 +67,11 @@ namespace GoogleMobileAds.Api {
                 OnAdClosed(this, EventArgs.Empty);
             }
         }
+
+        public void Destroy() {
+            Debug.Log("AdMob: destroy interstitial " + mAdUnitId);
+            mLoaded = false;
+        }
     }
 
     public class RewardBasedVideoAd {
