@@ -97,16 +97,14 @@ public class SceneTeachController {
     // 显示引导
     private void ShowGuidance() {
         mGuidance.Find("Text").GetComponent<Text>().text = TFrame.L10nManager.Instance.GetString("text_teach_guidance");
-        Text GuidanceButtonText = mGuidance.Find("GuidanceButton").GetComponentInChildren<Text>();
-        GuidanceButtonText.text = TFrame.L10nManager.Instance.GetString("text_teach_guidanceBtn");
+        mGuidance.Find("GuidanceButton").GetComponentInChildren<Text>().text = TFrame.L10nManager.Instance.GetString("text_teach_guidanceBtn");
         mGuidance.gameObject.SetActive(true);
     }
 
     // 【显示对话框对话】
     private void ShowGameOverDialog() {
         mGameOverDialog.Find("Text").GetComponent<Text>().text = TFrame.L10nManager.Instance.GetString("text_teach_gameOver");
-        Text GameOverText = mGameOverDialog.Find("StartGameButton").GetComponentInChildren<Text>();
-        GameOverText.text = TFrame.L10nManager.Instance.GetString("text_teach_gameOverBtn");
+        mGameOverDialog.Find("StartGameButton").GetComponentInChildren<Text>().text = TFrame.L10nManager.Instance.GetString("text_teach_gameOverBtn");
         mGameOverDialog.gameObject.SetActive(true);
     }
 
@@ -167,8 +165,7 @@ public class SceneTeachController {
 
         mScore = GameObject.Find("Score").GetComponent<Score>();
         mGameOverDialog = GameObject.Find("GameOverDialog").transform;
-        Button StartGameButton = mGameOverDialog.Find("StartGameButton").GetComponent<Button>();
-        StartGameButton.onClick.AddListener(StartGameScene);
+        mGameOverDialog.Find("StartGameButton").GetComponent<Button>().onClick.AddListener(StartGameScene);
     }
 
     private void StartGameScene() {
@@ -176,18 +173,18 @@ public class SceneTeachController {
         if (finishFirstPlay == true) {
             ConfigHost.SetPlayFirst(false);
         }
-        MReset();
+        ResetAds();
         SceneManager.LoadScene("MainScene");
     }
 
     // [A]游戏结束弹框按钮回调
     private void HandleFinishLoadA() {
-        MReset();
+        ResetAds();
         StartGame();
         Umeng.Analytics.Event("Press_RestartButton");
     }
 
-    private void MReset() {
+    private void ResetAds() {
         mAdsStartTime = 0;
         mAdsEndTime = 0;
         mCanPlayAds = true;
@@ -328,10 +325,10 @@ public class SceneTeachController {
             StopGame();
             HideScore();
 
-            Color temp = mLeftFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color;
+            Color temp = mLeftFingerButton.transform.Find("Image").GetComponent<Image>().color;
             temp.b = Mathf.PingPong(changeColor, 1);
             changeColor += 0.10f;
-            mLeftFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color = temp;
+            mLeftFingerButton.transform.Find("Image").GetComponent<Image>().color = temp;
             if (leftPress) {
                 ShowTeachMiddle("leftSide");
             } else {
@@ -343,10 +340,10 @@ public class SceneTeachController {
             StopGame();
             HideScore();
 
-            Color temp = mRightFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color;
+            Color temp = mRightFingerButton.transform.Find("Image").GetComponent<Image>().color;
             temp.b = Mathf.PingPong(changeColor, 1);
             changeColor += 0.10f;
-            mRightFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color = temp;
+            mRightFingerButton.transform.Find("Image").GetComponent<Image>().color = temp;
             if (rightPress) {
                 ShowTeachMiddle("rightSide");
             } else {
@@ -358,12 +355,12 @@ public class SceneTeachController {
             StopGame();
             HideScore();
 
-            Color temp = mLeftFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color;
+            Color temp = mLeftFingerButton.transform.Find("Image").GetComponent<Image>().color;
             temp.b = Mathf.PingPong(changeColor, 1);
             changeColor += 0.10f;
 
-            mLeftFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color = temp;
-            mRightFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color = temp;
+            mLeftFingerButton.transform.Find("Image").GetComponent<Image>().color = temp;
+            mRightFingerButton.transform.Find("Image").GetComponent<Image>().color = temp;
             // If only one finger is held while both stones face barriers, no new hint is set and
             // the previous one stays.
             if (leftPress == false && rightPress == false) {
@@ -383,12 +380,12 @@ public class SceneTeachController {
                 return;
             }
 
-            Color temp = mLeftFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color;
+            Color temp = mLeftFingerButton.transform.Find("Image").GetComponent<Image>().color;
             temp.b = 1;
             changeColor += 0.10f;
 
-            mLeftFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color = temp;
-            mRightFingerButton.transform.Find("Image").GetComponent<UnityEngine.UI.Image>().color = temp;
+            mLeftFingerButton.transform.Find("Image").GetComponent<Image>().color = temp;
+            mRightFingerButton.transform.Find("Image").GetComponent<Image>().color = temp;
 
             // 测试其他条件是否满足
             bothFinger = mLeftStone.transform.position.y - mRoadblockFactory.GetSideBlockPositionY() > 5;
