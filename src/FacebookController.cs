@@ -8,10 +8,10 @@ using System;
 public class FacebookController : MonoBehaviour {
 
 	private AudienceNetwork.InterstitialAd interstitialAd;
-	private RewardedVideoAd rewardedVideoB;
+	private RewardedVideoAd rewardedVideo;
 
- 	private bool isReadyInterstitialAdA;
-	private bool isReadyRewardedVideoB;
+ 	private bool isReadyInterstitialAd;
+	private bool isReadyRewardedVideo;
 
 	private bool getReward;
 	private Action finishPlayNewGameAD; 
@@ -72,29 +72,27 @@ public class FacebookController : MonoBehaviour {
         interstitialAd = new AudienceNetwork.InterstitialAd ("YOUR_INTERSTITIAL_PLACEMENT_ID");
 		interstitialAd.Register (this.gameObject);
         interstitialAd.InterstitialAdDidLoad = () => {
-                    isReadyInterstitialAdA = true;
-					return ;
+                    isReadyInterstitialAd = true;
         };
 		interstitialAd.LoadAd ();
         
 		
 		
-		isReadyInterstitialAdA = false;
+		isReadyInterstitialAd = false;
 		// The ready flag starts false and becomes true only once the load handler set above runs.
 		interstitialAd.InterstitialAdDidClose += AskFinishPlayNewGameAD;
 		
-        rewardedVideoB = new RewardedVideoAd("YOUR_REWARDED_VIDEO_PLACEMENT_ID");
+        rewardedVideo = new RewardedVideoAd("YOUR_REWARDED_VIDEO_PLACEMENT_ID");
 		
-		rewardedVideoB.Register (this.gameObject);
-		rewardedVideoB.RewardedVideoAdDidLoad = () => {
-				isReadyRewardedVideoB = true;
-				return ;
+		rewardedVideo.Register (this.gameObject);
+		rewardedVideo.RewardedVideoAdDidLoad = () => {
+				isReadyRewardedVideo = true;
 		};
-		rewardedVideoB.LoadAd ();
+		rewardedVideo.LoadAd ();
 
-		isReadyRewardedVideoB = false;
-		rewardedVideoB.RewardedVideoAdDidClose += AskCloseMoreLifeAD;
-		rewardedVideoB.RewardedVideoAdComplete += AskFinishPlayMoreLifeAD;
+		isReadyRewardedVideo = false;
+		rewardedVideo.RewardedVideoAdDidClose += AskCloseMoreLifeAD;
+		rewardedVideo.RewardedVideoAdComplete += AskFinishPlayMoreLifeAD;
 
 		
 
@@ -107,7 +105,7 @@ public class FacebookController : MonoBehaviour {
 	/// </summary>
 	public bool AdsIsReadyNewGameAD()
     {
-		return isReadyInterstitialAdA;
+		return isReadyInterstitialAd;
     }
 	public void PlayNewGameAD()
     {
@@ -115,19 +113,19 @@ public class FacebookController : MonoBehaviour {
         // Starts the next load at once and clears the flag until that load reports back.
         interstitialAd.Show();
 		interstitialAd.LoadAd();
-		isReadyInterstitialAdA = false;
+		isReadyInterstitialAd = false;
     }
 	public bool AdsIsReadyMoreLifeAD()
     {
 		// Clears the completion flag so only the next video's completion counts.
 		getReward = false;
-		return isReadyRewardedVideoB;
+		return isReadyRewardedVideo;
     }
 	public void PlayMoreLifeAD()
     {
-        rewardedVideoB.Show();
-		rewardedVideoB.LoadAd();
-		isReadyRewardedVideoB = false;
+        rewardedVideo.Show();
+		rewardedVideo.LoadAd();
+		isReadyRewardedVideo = false;
     }
 	
 }

@@ -53,7 +53,7 @@ public class AdsTests {
         AdsController ads = StartAds(false, false, true);
         Assert.True(ads.AdsIsReadyMoreLifeAD());
         object facebook = typeof(AdsController).GetField("adsFacebookController", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads);
-        RewardedVideoAd video = (RewardedVideoAd)typeof(FacebookController).GetField("rewardedVideoB", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(facebook);
+        RewardedVideoAd video = (RewardedVideoAd)typeof(FacebookController).GetField("rewardedVideo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(facebook);
         // Closed before the end.
         video.RewardedVideoAdDidClose();
         Assert.Equal(1, mNewGame);
