@@ -24,7 +24,7 @@ public class AdsController
     /// Copies the stored toast flag into the AdMob wrapper; call it again after the flag changes.
     /// </summary>
     public void SetToast(){
-        adsGoogleController.SetToast = ConfigHost.GetToast();
+        adsGoogleController.ShowToast = ConfigHost.GetToast();
     }
     public static AdsController Instance()
     {
@@ -124,17 +124,17 @@ public class AdsController
         if(ConfigHost.GetUnityAds() && adsUnityController.AdsIsReadyNewGameAD()){
             adsUnityController.PlayNewGameAD();
             if(Application.platform == RuntimePlatform.Android && showToast){
-                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString(("toast_play_unityAds")));
+                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString("toast_play_unityAds"));
             }
         }else if(ConfigHost.GetAdmob() && adsGoogleController.AdsIsReadyInterstitialAd()){
             adsGoogleController.PlayInterstitialAd();
             if(Application.platform == RuntimePlatform.Android && showToast){
-                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString(("toast_play_Admob")));
+                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString("toast_play_Admob"));
             }
         }else if(ConfigHost.GetAudience() && Application.platform == RuntimePlatform.Android && adsFacebookController.AdsIsReadyNewGameAD()){
             adsFacebookController.PlayNewGameAD();
             if(Application.platform == RuntimePlatform.Android && showToast){
-                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString(("toast_play_Facebook")));
+                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString("toast_play_Facebook"));
             }
         }
     }
@@ -176,17 +176,17 @@ public class AdsController
         if(ConfigHost.GetUnityAds() && adsUnityController.AdsIsReadyMoreLifeAD()){
             adsUnityController.PlayMoreLifeAD();
             if(Application.platform == RuntimePlatform.Android && showToast){
-                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString(("toast_play_unityAds")));
+                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString("toast_play_unityAds"));
             }
         }else if(ConfigHost.GetAdmob() && adsGoogleController.AdsIsReadyRewardBasedVideo()){
             adsGoogleController.PlayRewardBasedVideo();
             if(Application.platform == RuntimePlatform.Android && showToast){
-                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString(("toast_play_Admob")));
+                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString("toast_play_Admob"));
             }
         }else if(ConfigHost.GetAudience() && Application.platform == RuntimePlatform.Android && adsFacebookController.AdsIsReadyMoreLifeAD()){
             adsFacebookController.PlayMoreLifeAD();
             if(Application.platform == RuntimePlatform.Android && showToast){
-                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString(("toast_play_Facebook")));
+                PlatformFactory.GetPlatform().Toast(L10nManager.Instance.GetString("toast_play_Facebook"));
             }
         }
     }

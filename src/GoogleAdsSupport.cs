@@ -8,7 +8,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class GoogleAdsSupport
 {
-    public bool SetToast{get;set;}
+    public bool ShowToast{get;set;}
     private string testDevice = "YOUR_TEST_DEVICE_ID";
     private RewardBasedVideoAd rewardBasedVideo;
     private InterstitialAd interstitialAd;
@@ -99,7 +99,7 @@ public class GoogleAdsSupport
     /// <summary>
     /// Close always runs one callback: more-life if the video completed, otherwise new-game.
     /// </summary>
-    private void HandleCloseRewardedAd (object sends, EventArgs args)
+    private void HandleCloseRewardedAd (object sender, EventArgs args)
 	{
 		
 		if(getReward){
@@ -116,10 +116,10 @@ public class GoogleAdsSupport
 			}
 		}
 	}
-    private void HandleShowResultInterstitialAd (object sends, EventArgs args)
+    private void HandleShowResultInterstitialAd (object sender, EventArgs args)
 	{
         // The closed ad has been replaced by the next one, so it is released here.
-        ((InterstitialAd)sends).Destroy();
+        ((InterstitialAd)sender).Destroy();
         if (finishPlayNewGameAD != null)
         {
             finishPlayNewGameAD();
@@ -149,7 +149,7 @@ public class GoogleAdsSupport
             rewardBasedVideo.LoadAd(adRequestReward, rewardedUnitId);   
         }
     }
-     private void HandleShowResultRewardBasedVideo(object sends, EventArgs args)
+     private void HandleShowResultRewardBasedVideo(object sender, EventArgs args)
 	{
 			getReward = true;
 	}
