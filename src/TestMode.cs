@@ -149,9 +149,9 @@ public class TestMode : MonoBehaviour {
         testPanel.gameObject.SetActive(true);
     }
 
-    private void OnInputEnd(string mString) {
+    private void OnInputEnd(string input) {
         // The input is lowercased before hashing, so the password check ignores case.
-        string content = Encryption(mString.ToLower());
+        string content = Encryption(input.ToLower());
         if (content.CompareTo(ConfigHost.GetTestPassword()) == 0) {
             testInput.text = string.Empty;
             testInput.gameObject.SetActive(false);
@@ -228,24 +228,24 @@ public class TestMode : MonoBehaviour {
     /// <param name="content">参加SHA1的String</param>
     private static String Encryption(String content) {
         try {
-            SHA1 SHA256 = SHA1.Create();
+            SHA1 sha1 = SHA1.Create();
             // Encoding.Default depends on the platform, so non-ASCII input may hash differently on
             // different devices.
-            Byte[] Byte = Encoding.Default.GetBytes(content);
-            Byte[] EncryptionArea = SHA256.ComputeHash(Byte);
+            Byte[] bytes = Encoding.Default.GetBytes(content);
+            Byte[] hash = sha1.ComputeHash(bytes);
             StringBuilder builder = new StringBuilder();
-            for (int i = 0; i < EncryptionArea.Length; i++) {
-                builder.Append(EncryptionArea[i].ToString("X2"));
+            for (int i = 0; i < hash.Length; i++) {
+                builder.Append(hash[i].ToString("X2"));
             }
 
-            for (int i = EncryptionArea.Length - 1; i >= 0; i--) {
-                builder.Append(EncryptionArea[i].ToString("X2"));
+            for (int i = hash.Length - 1; i >= 0; i--) {
+                builder.Append(hash[i].ToString("X2"));
             }
 
             builder = builder.Replace("-", string.Empty);
             return builder.ToString();
-        } catch (Exception Exception) {
-            throw new Exception("Wrong：" + Exception.Message);
+        } catch (Exception e) {
+            throw new Exception("Wrong：" + e.Message);
         }
     }
 }
